@@ -69,6 +69,7 @@ public static class Program
 		var rogue = new GameObject("Rogue");
 		rogue.AddComponent<Collider>();
 		rogue.AddComponent<Renderer>();
+		rogue.AddComponent<Hurt>();
 		var target = new GameObject("Target");
 		var jack = new GameObject("JackA");
 		jack.transform.parent = rogue.transform;

@@ -58,6 +58,7 @@ public class GameTests
 		Load(2);
 		var p = Assert.Single(Zombies()).transform.position;
 		Assert.True(Math.Abs(p.x) <= 8 && p.y == 0 && Math.Abs(p.z) <= 15);
+		Zombies()[0].movespeed = 0;
 		Program.Play("wait 269");
 		Assert.Single(Zombies());
 		Program.Play("wait 1");
@@ -69,15 +70,16 @@ public class GameTests
 	{
 		Load(2);
 		var zombie = Zombies()[0];
+		var axe = zombie.transform.Find("axe").gameObject;
 		zombie.transform.position = new Vector3(0, 0, 4);
 		Program.Play("wait 15");
 		Assert.Equal(4, zombie.transform.position.z);
 		Program.Play("wait 10");
 		Assert.True(zombie.transform.position.z < 4);
-		Assert.Equal("Untagged", zombie.axe.tag);
+		Assert.Equal("Untagged", axe.tag);
 		Until(() => Vector3.Distance(zombie.transform.position, Rogue()) < 1);
 		Program.Play("wait 1");
-		Assert.Equal("Axe", zombie.axe.tag);
+		Assert.Equal("Axe", axe.tag);
 		}
 
 	[Fact]
@@ -101,5 +103,33 @@ public class GameTests
 		Assert.Contains("level up (256, 25, 288, 142)", Program.Play("wait 20"));
 		Until(() => Zombies().Length == 3);
 		Assert.Equal(3, Zombies().Length);
+		}
+
+	[Fact]
+	public void AxeHitsLowerHealthUntilScoreScreenShowsTheGame()
+	{
+		ShootZombie(8);
+		string hurt = "";
+		Until(() => !(hurt = Program.Play("wait 1")).Contains("health (700, 415, 72, 29)"));
+		Assert.Matches(@"health \(700, 4\d\d, 72, (2[0-8]|1?\d)\)", hurt);
+		string end = Program.Play("wait 60");
+		Assert.Contains("backdrop (0, 0, 800, 450)", end);
+		Assert.Contains("2 (625, 90, 1000, 50)", end);
+		Assert.Contains("1 (615, 220, 1000, 50)", end);
+		Assert.Contains("100 (605, 355, 1000, 50)", end);
+		}
+
+	[Fact]
+	public void ScoreScreenTakesFireAfterOneSecondBackToTitle()
+	{
+		Load(2);
+		Zombies()[0].transform.position = new Vector3(0, 0, 1.5f);
+		Until(() => GameObject.Find("Level 3") != null);
+		Assert.Contains("backdrop", Program.Play("click 1 1"));
+		Program.Play("wait 60");
+		string title = Program.Play("click 1 1");
+		Assert.Contains("title (0, 0, 800, 450)", title);
+		Assert.DoesNotContain("(625, 90", title);
+		Assert.Null(GameObject.Find("Score(Clone)"));
 		}
 }
