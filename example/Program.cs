@@ -88,8 +88,9 @@ public static class Program
 		var axe = new GameObject("axe");
 		axe.transform.parent = zombie.transform;
 		axe.AddComponent<Collider>().radius = 0.6f;
-		new GameObject("skeleton").transform.parent = zombie.transform;
-		zombie.transform.Find("skeleton").gameObject.AddComponent<Animation>();
+		var skeleton = new GameObject("skeleton");
+		skeleton.transform.parent = zombie.transform;
+		skeleton.AddComponent<Animation>();
 		var enemy = zombie.AddComponent<Enemy>();
 		enemy.nemesis = rogue;
 		enemy.axe = axe;
