@@ -29,8 +29,10 @@ public class GameTests
 		Load(2);
 		Zombies()[0].transform.position = new Vector3(0, 0, z);
 		Program.Play("wait 30");
-		return Program.Play("click 400 " + (225 - 20 * Zombies()[0].transform.position.z));
+		return Program.Play(AtZombie());
 		}
+
+	static string AtZombie() => "click 400 " + (225 - 20 * Zombies()[0].transform.position.z);
 
 	[Fact]
 	public void TitleClickBringsLoadingScreen()
@@ -93,7 +95,12 @@ public class GameTests
 		Assert.Contains("100 (20, 20, 300, 50)", killed);
 		Assert.Contains("1 (85, 390, 300, 50)", killed);
 		Assert.Contains("Zombie(Clone)", killed);
+
+		// A second bullet into the dying zombie counts no kill; spent bullets leave the scene.
+		Program.Play(AtZombie());
+		Assert.Contains("1 (85, 390, 300, 50)", Program.Play("wait 20"));
 		Assert.DoesNotContain("Zombie(Clone)", Program.Play("wait 90"));
+		Assert.Null(GameObject.Find("Bullet(Clone)"));
 		}
 
 	[Fact]

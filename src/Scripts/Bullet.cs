@@ -29,7 +29,7 @@ public class Bullet : MonoBehaviour
 			
 			// Wait for a short time and destroy bullet.
 			yield return new WaitForSeconds (1);
-			Destroy(this);
+			Destroy(gameObject);
 			}
 	}
 	

@@ -63,7 +63,7 @@ public class Enemy : MonoBehaviour
 		public IEnumerator OnCollisionEnter (object hit)
 		{
 		// On collision with bullet
-		if (((Collision)hit).collider.tag == "Bullet")
+		if (dead == false && ((Collision)hit).collider.tag == "Bullet")
 		{
 			// Initiate death animation and increase killcounter in Spawn by one.
 			dead = true;
