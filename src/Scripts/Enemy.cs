@@ -60,10 +60,10 @@ public class Enemy : MonoBehaviour
 			}
 		}
 		
-		public IEnumerator OnCollisionEnter (object hit)
+		public IEnumerator OnCollisionEnter (Collision hit)
 		{
 		// On collision with bullet
-		if (dead == false && ((Collision)hit).collider.tag == "Bullet")
+		if (dead == false && hit.collider.tag == "Bullet")
 		{
 			// Initiate death animation and increase killcounter in Spawn by one.
 			dead = true;

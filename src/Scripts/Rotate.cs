@@ -9,7 +9,7 @@ public class Rotate : MonoBehaviour
 	{
 	
 		Vector3 target = ShootAt.transform.position;
-		target.y = transform.gameObject.transform.position.y;
+		target.y = transform.position.y;
 		ShootAt.transform.position = target;
 		transform.LookAt (ShootAt.transform.position, Vector3.up);
 		}

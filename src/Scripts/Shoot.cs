@@ -24,7 +24,7 @@ public class Shoot : MonoBehaviour
 		{
 			// Hack to prevent camera rotation on X axis
 			Vector3 target = ShootAt.transform.position;
-			target.y = transform.gameObject.transform.position.y;
+			target.y = transform.position.y;
 			ShootAt.transform.position = target;
 			transform.LookAt (ShootAt.transform.position, Vector3.up);
 			// If counter is reached (allows reloading time)

@@ -20,7 +20,6 @@ public class Spawn : MonoBehaviour
 	// Place a wave of zombies around the rogue and schedule the next wave.
 	public void SpawnZombies ()
 	{
-		Spawn self = this;
 		for (int i = 0; i < zombieCount; ++i)
 		{
 			float offsetX = (UnityEngine.Random.value - 0.5f) * 2;
@@ -29,14 +28,13 @@ public class Spawn : MonoBehaviour
 			((Enemy)newZombie.GetComponent("Enemy")).movespeed = (int)(1.5f * level + UnityEngine.Random.value * 5);
 			((Enemy)zombie.GetComponent("Enemy")).follow = false;
 			}
-		StartCoroutine(self.WaitforSpawn());
+		StartCoroutine(WaitforSpawn());
 		}
 		
 	// Direct
 	public void Start ()
 	{
-		Spawn self = this;
-		self.SpawnZombies();
+		SpawnZombies();
 		}
 		
 	public void Update ()

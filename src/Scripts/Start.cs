@@ -4,7 +4,7 @@ using UnityEngine;
 [Serializable]
 public class Start : MonoBehaviour
 {
-	public object loading;
+	public bool loading;
 	public Texture2D texture1;
 	public Texture2D texture2;
 	public int tick = 0;
@@ -12,7 +12,7 @@ public class Start : MonoBehaviour
 	public int randfactor = 100;
 	public void OnGUI ()
 	{
-				if (Input.GetButtonDown ("Fire1") && !(loading is bool ? (bool)loading : loading != null))
+				if (Input.GetButtonDown ("Fire1") && !loading)
 				Application.LoadLevel(1);
 				GUI.DrawTexture(new Rect(0,0,Screen.width, Screen.height),texture1);
 				tick = tick + 1;
