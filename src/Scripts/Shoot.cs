@@ -8,13 +8,13 @@ public class Shoot : MonoBehaviour
 	public int ReloadTime = 20;
 	private int counter = 0;
 	public GameObject ShootAt;
-	private GameObject an;
+	private GameObject gun;
 	// Direct
 	public void Start ()
 	{
 		// Find and animate gun
-		an = GameObject.Find("JackA");
-		an.animation.CrossFade("shoot", 0.2f);
+		gun = GameObject.Find("JackA");
+		gun.animation.CrossFade("shoot", 0.2f);
 		}
 		
 	// Shooting Gun
@@ -32,7 +32,7 @@ public class Shoot : MonoBehaviour
 			{
 				// Generate bullet, play shooting animation
 				Instantiate (this.Bullet, transform.position + transform.forward, transform.rotation);
-				an.animation.Play("shoot");
+				gun.animation.Play("shoot");
 				counter = 0;
 				}
 			// Reset camera rotation

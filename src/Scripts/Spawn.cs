@@ -48,10 +48,10 @@ public class Spawn : MonoBehaviour
 			}
 		if (health < 0)
 		{
-		GameObject score2 = (GameObject)Instantiate(scoreP, new Vector3(0,0,0), Quaternion.identity);
-		((Score)score2.GetComponent("Score")).score = score;
-		((Score)score2.GetComponent("Score")).killCount = killcount;
-		((Score)score2.GetComponent("Score")).level = level;
+		GameObject scoreCounter = (GameObject)Instantiate(scoreP, new Vector3(0,0,0), Quaternion.identity);
+		((Score)scoreCounter.GetComponent("Score")).score = score;
+		((Score)scoreCounter.GetComponent("Score")).killCount = killcount;
+		((Score)scoreCounter.GetComponent("Score")).level = level;
 		Application.LoadLevel(3);
 	}
 }
